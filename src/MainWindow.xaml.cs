@@ -63,11 +63,13 @@ namespace PostProcessExtruder
         private void ProcessButton_Click(object sender, RoutedEventArgs EventArgs)
         {
             // Process that Gcode
-            System.IO.StreamReader sr = new StreamReader(this.InputFile_textBox.Text);
-            System.IO.StreamWriter sw = new StreamWriter(this.OutputFile_textBox.Text);
+            System.IO.StreamReader sr = null;
+            System.IO.StreamWriter sw = null;
 
             try
             {
+                sr = new StreamReader(this.InputFile_textBox.Text);
+                sw = new StreamWriter(this.OutputFile_textBox.Text);
                 bool fReplaceAEtoUV = false;
 
                 double U = 0;
@@ -119,11 +121,11 @@ namespace PostProcessExtruder
                 sr.Close();
                 sw.Close();
             }
-            catch (System.IO.IOException e)
+            catch (Exception e) when (e is System.IO.IOException || e is ArgumentException || e is UnauthorizedAccessException)
             {
                 MessageBox.Show("IO Exception Processing Files");
-                sr.Close();
-                sw.Close();
+                sr?.Close();
+                sw?.Close();
             }
         }
 
