@@ -70,7 +70,7 @@ namespace PostProcessExtruder
             {
                 sr = new StreamReader(this.InputFile_textBox.Text);
                 sw = new StreamWriter(this.OutputFile_textBox.Text);
-                bool fReplaceAEtoUV = false;
+                bool fReplaceEtoU = false;
 
                 double U = 0;
 
@@ -107,7 +107,7 @@ namespace PostProcessExtruder
                         CommentOutMCode(ref strline, "M109");
                         CommentOutMCode(ref strline, "M140");
 
-                        ReplaceWord('E', 'U', strline, ref strline, ref fReplaceAEtoUV, ref U);
+                        ReplaceWord('E', 'U', strline, ref strline, ref fReplaceEtoU, ref U);
                         if (strComments.Length > 0) strOriginal = strline + "(" + strComments + ")"; else strOriginal = strline;
 
                         sw.WriteLine(strOriginal);
